@@ -521,7 +521,7 @@ public class VariableJeu : MonoBehaviour
     //regarde si la position est occupe
     public bool PositionOccupe()
     {
-        string[] chaines = { "PierreBouclier", "PierreDrapeau", "PierreEpee", "PierreCouronne", "PierreBalance", "Pierre Marteau", "PierreChevalier" };
+        string[] chaines = { "PierreBouclier", "PierreDrapeau", "PierreEpee", "PierreCouronne", "PierreBalance", "PierreMarteau", "PierreChevalier" };
         foreach (var name in chaines)
         {
 
@@ -625,7 +625,7 @@ public class VariableJeu : MonoBehaviour
                             gestionJeu.GetComponent<GestionJeu>().tour = gestionJeu.GetComponent<GestionJeu>().tour + 1;
                             EnleverRegarderPlusieurFois();
                             gestionJeu.GetComponent<GestionJeu>().ChangerJoueur();
-                            RegarderPlusieurFoisJ1 = false;
+                            RegarderPlusieurFoisJ2 = false;
                             StartCoroutine(TimeDelayRegarder());
                             cptNbRegarder = 0;
                         }
@@ -913,6 +913,7 @@ public class VariableJeu : MonoBehaviour
             enleverBoutonScript.GetComponent<EnleverBouton>().EnleverBoutonFanfaronner();
             croireActiver = false;
             fanfaronnerActiver = false;
+            volerUtiliser = false;
         }
 
         //voler
@@ -943,6 +944,7 @@ public class VariableJeu : MonoBehaviour
             cptNbPierreCacher--;
             gestionJeu.GetComponent<GestionJeu>().ChangerJoueur();
             enleverBoutonScript.GetComponent<EnleverBouton>().EnleverToutBouton();
+            enleverBoutonScript.GetComponent<EnleverBouton>().EnleverBoutonFanfaronner();
             enleverBoutonScript.GetComponent<EnleverBouton>().AfficherBoutonPiece();
             prouverActiverUneFois = false;
         }
@@ -1073,6 +1075,14 @@ public class VariableJeu : MonoBehaviour
                         attentePierre1 = false;
                         pierreEstSelectionner1 = false;
                         gestionJeu.GetComponent<GestionJeu>().tour++;
+                    }
+                    AuMoinsUnePierreCacher = false;
+                    foreach (GameObject pierre in tabLigne)
+                    {
+                        if (pierre.transform.name[0] == 'P' && pierreCacherQuestion(pierre))
+                        {
+                            AuMoinsUnePierreCacher = true;
+                        }
                     }
                 }
             }
