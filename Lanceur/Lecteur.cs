@@ -130,9 +130,12 @@ public class Lecteur
     {
         Time.realtimeSinceStartup += 1f / imagesParSeconde;
         MonoBehaviour[] scripts = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>();
-        foreach (MonoBehaviour script in scripts.Where(s => s.gameObject.activeInHierarchy && demarres.Add(s)))
+        foreach (MonoBehaviour script in scripts)
         {
-            Appeler(script, "Start");
+            if (script.gameObject.activeInHierarchy && demarres.Add(script))
+            {
+                Appeler(script, "Start");
+            }
         }
         foreach (MonoBehaviour script in scripts)
         {
