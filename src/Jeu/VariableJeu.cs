@@ -89,8 +89,7 @@ public class VariableJeu : MonoBehaviour
         tabLigne = new GameObject[7];
         for (int i = 0; i < tabLigne.Length; i++)
         {
-            GameObject tmp = new GameObject(i.ToString());
-            tabLigne[i] = tmp;
+            tabLigne[i] = new GameObject(i.ToString());
         }
 
         tabPierre = new GameObject[7];
